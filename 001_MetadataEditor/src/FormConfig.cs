@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace MetadataEditor
+{
+    public partial class FormConfig : Form
+    {
+    }
+}
