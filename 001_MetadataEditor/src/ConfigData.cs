@@ -399,7 +399,7 @@ namespace MetadataEditor
         public List<string> ParamMatchValueList = new List<string>();
         public List<string> ParamMismatchValueList = new List<string>();
         public Panel ContainerPanel = null;
-        public object DataControl = null;
+        public Control DataControl = null;
         public Label DataLabel = null;
         public string temp_value = "";
         public string field = "";

@@ -2,7 +2,7 @@ namespace MetadataEditor
 {
     #region Using directives
     using Microsoft.Win32;
-    using PluginSDK;
+    using dalverex.dams.plugins;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

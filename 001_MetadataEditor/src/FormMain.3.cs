@@ -3,10 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using PluginSDK;
+using dalverex.dams.plugins;
 using MetadataEditor;
 using TAS_Services;
-using AwXMLService;
+using XMLService;
 using System.Web;
 
 namespace MetadataEditor
@@ -166,7 +166,7 @@ namespace MetadataEditor
                     ((System.Windows.Forms.Control)ControlObj).Name = "DALVEREX_Meta_" + mControl.name;
                     // DataControl is replaced on every rebuild, so references to controls from an
                     // earlier layout are stale after this call.
-                    configData.MetadataContainerList[I].MetadataItems[K].DataControl = ControlObj;
+                    configData.MetadataContainerList[I].MetadataItems[K].DataControl = (Control)ControlObj;
                     ((System.Windows.Forms.Control)ControlObj).Parent = newpanel;
 
                     if (configData.meta_label_position == "2")

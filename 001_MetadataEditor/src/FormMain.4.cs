@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Threading;
+using TAS_Services;
 
 using System.Web;
 
@@ -12,9 +13,6 @@ namespace MetadataEditor
 {
 	public partial class FormMain : Form
 	{
-		private System.Windows.Forms.Panel panelDictionary;
-		private System.Windows.Forms.ListView listViewDictionary;
-
 		private void MetadataControl_KeyDown(object sender, KeyEventArgs e)
 		{
 			string Key = e.KeyCode.ToString();

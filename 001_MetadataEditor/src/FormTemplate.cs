@@ -6,6 +6,7 @@ namespace MetadataEditor
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
+    using TAS_Services;
     using XMLService;
 
     public partial class FormTemplate : Form
@@ -76,9 +77,9 @@ namespace MetadataEditor
                 metaname = this.MetadataItemList[i].name;
                 // Date pickers of this type are read through a cast so their own Text is used
                 // rather than the base control's.
-                if ((this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker) != null)
+                if ((this.MetadataItemList[i].DataControl as TAS_DateTimePicker) != null)
                 {
-                    metavalue = ((DRANOVAN_DateTimePicker)(this.MetadataItemList[i].DataControl)).Text.Trim();
+                    metavalue = ((TAS_DateTimePicker)(this.MetadataItemList[i].DataControl)).Text.Trim();
                 }
                 else
                 {
@@ -97,7 +98,7 @@ namespace MetadataEditor
 
                     // Date fields are skipped unless configData.template_date_data is set;
                     // configData must be assigned before the dialog is used, or this line throws.
-                    if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker != null))
+                    if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as TAS_DateTimePicker != null))
                     {
                         continue;
                     }
@@ -164,9 +165,9 @@ namespace MetadataEditor
                 {
                     metaname = this.MetadataItemList[i].name;
                     metatext = this.MetadataItemList[i].text;
-                    if ((this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker) != null)
+                    if ((this.MetadataItemList[i].DataControl as TAS_DateTimePicker) != null)
                     {
-                        metavalue = ((DRANOVAN_DateTimePicker)(this.MetadataItemList[i].DataControl)).Text.Trim();
+                        metavalue = ((TAS_DateTimePicker)(this.MetadataItemList[i].DataControl)).Text.Trim();
                     }
                     else
                     {
@@ -181,7 +182,7 @@ namespace MetadataEditor
                             continue;
                         }
 
-                        if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker != null))
+                        if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as TAS_DateTimePicker != null))
                         {
                             continue;
                         }
@@ -219,7 +220,7 @@ namespace MetadataEditor
                                 continue;
                             }
 
-                            if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker != null))
+                            if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as TAS_DateTimePicker != null))
                             {
                                 continue;
                             }
@@ -326,14 +327,14 @@ namespace MetadataEditor
                     {
                         // Attachment lists are not filtered here; they are excluded only because
                         // saving never writes them.
-                        if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker != null))
+                        if (!configData.template_date_data && (this.MetadataItemList[i].DataControl as DateTimePicker != null || this.MetadataItemList[i].DataControl as TAS_DateTimePicker != null))
                         {
                             continue;
                         }
 
-                        if (this.MetadataItemList[i].DataControl as DRANOVAN_DateTimePicker != null)
+                        if (this.MetadataItemList[i].DataControl as TAS_DateTimePicker != null)
                         {
-                            ((DRANOVAN_DateTimePicker)(this.MetadataItemList[i].DataControl)).Text = metavalue;
+                            ((TAS_DateTimePicker)(this.MetadataItemList[i].DataControl)).Text = metavalue;
                         }
                         else
                         {

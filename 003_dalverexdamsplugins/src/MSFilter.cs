@@ -41,7 +41,7 @@ namespace dalverex.dams.plugins
 			{
 				// Image.FromFile keeps the file open until the image is disposed, so CloseFile
 				// must be called to release it.
-				f_Image = System.Drawing.Image.FromFile(FileName);
+				f_Image = System.Drawing.Image.FromFile(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 				// Sets f_Index, which FileFormat, Extension and MacFileType use to index the
 				// parallel format arrays.
 				CheckFileFormat();
@@ -148,9 +148,9 @@ namespace dalverex.dams.plugins
 				else
 				{
 					// Vector images report PhysicalDimension in 0.01 mm units, so this converts to
-					// inches: 2540 units * 0.01 / 2.54 = 1 inch.
-					tmp.Width = tmp.Width * 0.01f / 2.54f;
-					tmp.Height = tmp.Height * 0.01f / 2.54f;
+					// inches: 2540 units * 0.01 / 25.4 = 1 inch.
+					tmp.Width = tmp.Width * 0.01f / 25.4f;
+					tmp.Height = tmp.Height * 0.01f / 25.4f;
 				}
 				return (tmp);
 			}
@@ -281,7 +281,7 @@ namespace dalverex.dams.plugins
 					// Stamps the requested DPI on the output, so the saved JPEG reports the
 					// resolution the caller asked for.
 					tmp.SetResolution(Resolution, Resolution);
-					tmp.Save(DestFile, ImageFormat.Jpeg);
+					tmp.Save(DestFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
 					tmp.Dispose();
 				}
 			}
@@ -292,10 +292,10 @@ namespace dalverex.dams.plugins
 				SizeF origSize = f_Image.PhysicalDimension;
 				// Converts 0.01 mm units to inches, then to pixels at the requested DPI: 2540
 				// units at 96 DPI gives 96 px.
-				destWidth = (int)(origSize.Width * 0.01f * Resolution / 2.54F);
-				destHeight = (int)(f_Image.PhysicalDimension.Height * 0.01f * Resolution / 2.54F);
+				destWidth = (int)(origSize.Width * 0.01f * Resolution / 25.4F);
+				destHeight = (int)(f_Image.PhysicalDimension.Height * 0.01f * Resolution / 25.4F);
 				thumbNail = f_Image.GetThumbnailImage(destWidth, destHeight, null, IntPtr.Zero);
-				thumbNail.Save(DestFile, ImageFormat.Jpeg);
+				thumbNail.Save(DestFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
 				thumbNail.Dispose();
 			}
 			return (true);
@@ -348,14 +348,14 @@ namespace dalverex.dams.plugins
 					}
 					// A thumbnail sized to a box has no target DPI, so it is saved with 72 DPI.
 					tmp.SetResolution(72, 72);
-					tmp.Save(DestFile, ImageFormat.Jpeg);
+					tmp.Save(DestFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
 					tmp.Dispose();
 				}
 			}
 			else
 			{
 				Image thumbNail = f_Image.GetThumbnailImage(Width, Height, null, IntPtr.Zero);
-				thumbNail.Save(DestFile, ImageFormat.Jpeg);
+				thumbNail.Save(DestFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
 				thumbNail.Dispose();
 			}
 			return (true);
@@ -387,7 +387,7 @@ namespace dalverex.dams.plugins
 			g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 			Rectangle r = new Rectangle(0, 0, f_Image.Width, f_Image.Height);
 			g.DrawImage(f_Image, r, 0, 0, f_Image.Width, f_Image.Height, GraphicsUnit.Pixel);
-			tmp.Save(DestFile, ImageFormat.Jpeg);
+			tmp.Save(DestFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
 			tmp.Dispose();
 		}
 

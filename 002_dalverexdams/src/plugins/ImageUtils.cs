@@ -159,7 +159,7 @@ namespace dalverex.dams.plugins
                     nTemp = 3*wNewWidth;
 
                     // Do shrink
-                    for(j = 0; j < wNewHeight; ++j) 
+                    for(j = 0; j < wNewHeight; ) 
                     {
                         pBytes	= pBuff ;
                         pBuff	+= align;
@@ -172,7 +172,7 @@ namespace dalverex.dams.plugins
                         // also feeds the next target row.
                         bYchanged = *(pHor + 1) > F_DELTA;
 
-                        for(i = 0; i < wNewWidth; ++i) 
+                        for(i = 0; i < wNewWidth; ) 
                         {
                             res = *pRow * *pHor; 
                             for(k = 0; k < 3; ++k)
