@@ -190,9 +190,9 @@ namespace MetadataEditor
                         continue;
                     }
                     XMLFile = ChangeFileExt(sFileName, ".xml");
-                    // Keeps the leading backslash, so the folder path and this name join without
-                    // adding another separator.
-                    FileNumber = sFileName.Substring(sFileName.LastIndexOf("\\"));
+                    // Starts with a backslash, so the folder path and this name join without
+                    // adding another separator. The dialog may hand back either separator.
+                    FileNumber = "\\" + sFileName.Substring(sFileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                     // Thumbs.db is a system file, not an asset, so it is skipped. The test ignores
                     // case.
                     if (FileNumber.ToUpper() == "\\THUMBS.DB") continue;
@@ -399,8 +399,7 @@ namespace MetadataEditor
                             try
                             {
                                 DelXML.OpenFile(XMLFileName);
-                                // The upper bound leaves out the last field in MetadataItemList.
-                                for (int j = 0; j < MetadataItemList.Count-1; j++)
+                                for (int j = 0; j < MetadataItemList.Count; j++)
                                 {
                                     if (MetadataItemList[j].DataControl is AttachFileList)
                                     {     
@@ -643,11 +642,10 @@ namespace MetadataEditor
                 {
                     newnamestr = formUploadStatus.ExtractFileName(openFileDialogImportTemplate.FileNames[i]);
                     // Template files always carry an "DALVEREX_" prefix. The display name drops it
-                    // along with the extension. Substring(0, 4) throws when the name is shorter
-                    // than 4 characters.
-                    if (newnamestr.ToUpper().Substring(0, 4) != "DALVEREX_") newnamestr = "DALVEREX_" + newnamestr;
+                    // along with the extension.
+                    if (!newnamestr.ToUpper().StartsWith("DALVEREX_")) newnamestr = "DALVEREX_" + newnamestr;
                     namestr = ChangeFileExt(newnamestr, "");
-                    namestr = namestr.Substring(4);
+                    namestr = namestr.Substring(9);
                     // A file picked from the template folder under its final name would be
                     // imported onto itself, so it is skipped.
                     if (TemplateFolder + "\\" + newnamestr == openFileDialogImportTemplate.FileNames[i]) continue;

@@ -579,7 +579,7 @@ namespace MetadataEditor
                         if (PartialMatchPos == -1 && listViewDictionary.Items[J].Text.ToUpper().IndexOf(ExactKeyWord) >= 0)
                             PartialMatchPos = J;
                         if (listViewDictionary.Items[J].Text.Length >= ExactKeyWord.Length)
-                            if (listViewDictionary.Items[J].Text.Substring(0, ExactKeyWord.Length) == ExactKeyWord)
+                            if (listViewDictionary.Items[J].Text.ToUpper().Substring(0, ExactKeyWord.Length) == ExactKeyWord)
                             {
                                 listViewDictionary.Items[J].Selected = true;
                                 AnyExactMatch = true;

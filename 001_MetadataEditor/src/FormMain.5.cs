@@ -46,9 +46,9 @@ namespace MetadataEditor
 			for (i = 0; i < files.Length; i++)
 			{
 				strImageFile = files[i];
-				// The part after the last backslash keeps that backslash, so the name checks below
-				// compare against "\THUMBS.DB" and "\~$".
-				strImageFileAlone = strImageFile.Substring( strImageFile.LastIndexOf(@"\") );
+				// The part after the last separator gets a leading backslash, so the name checks
+				// below compare against "\THUMBS.DB" and "\~$".
+				strImageFileAlone = @"\" + strImageFile.Substring( strImageFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1 );
 
 				if ( strImageFileAlone.ToUpper() == @"\THUMBS.DB")
 				{
@@ -70,7 +70,7 @@ namespace MetadataEditor
 				if ( itemIndex > -1 )
 					strImageFileExt = strImageFileName.Substring( itemIndex );
 				else
-					strImageFileExt = " ";
+					strImageFileExt = "";
 
 				// The extension length is cut off the full path and ".xml" is added, so
 				// "C:\assets\a\b.tif" (extension ".tif") pairs with "C:\assets\a\b.xml".
@@ -476,7 +476,7 @@ namespace MetadataEditor
 
             g.Save();
 
-            bmpOutput.Save(ThumbnailFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+            bmpOutput.Save(ThumbnailFileName.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
         }
 
         private void AddNewThumbNodeInThread(Image ThumbLargeImage, Image ThumbSmallImage, ListViewItem NewMetaItem, int TotalFileCount, int FinishedFileCount, int ValidFileCount)
@@ -801,8 +801,8 @@ namespace MetadataEditor
 
         public string ExtractFileName(string FileName)
         {
-            // A name with no backslash gives -1 + 1 = 0, so the whole string is returned.
-            return FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+            // A name with no separator gives -1 + 1 = 0, so the whole string is returned.
+            return FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         }
 
         public Image GenerateThumbnailWithPlugins(string OriginalFile, int ThumbWidth, int ThumbHeight)

@@ -257,7 +257,7 @@ namespace MetadataEditor
                 {
                     string filename = files[i];
                     string ext = GetFileExt(filename);
-                    string justFileName = filename.Substring(filename.LastIndexOf("\\") + 1);
+                    string justFileName = filename.Substring(filename.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                     if (justFileName.ToUpper() == "THUMBS.DB")
                     {
                         continue;

@@ -254,14 +254,12 @@ namespace MetadataEditor
             {
                 fname = fnames[i];
                 shortName = this.ExtractFileName(fname);
-                // A file name shorter than four characters makes Substring throw and stops the
-                // listing.
-                if (shortName.ToUpper().Substring(0, 4) == "DALVEREX_")
+                if (shortName.ToUpper().StartsWith("DALVEREX_"))
                 {
-                    // Removes the extension and then the four-character prefix; for example
+                    // Removes the extension and then the nine-character prefix; for example
                     // "DALVEREX_Report.xml" is listed as "Report".
                     shortName = this.ChangeFileExt(shortName, "");
-                    shortName = shortName.Substring(4);
+                    shortName = shortName.Substring(9);
                     lvi = new ListViewItem();
                     lvi.Text = shortName;
                     lvi.SubItems.Add(fname);
@@ -278,7 +276,7 @@ namespace MetadataEditor
 
         public string ExtractFileName(string FileName)
         {
-            return FileName.Substring(FileName.LastIndexOf("\\") + 1);
+            return FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         }
 
         public string ExtractFileExt(string FileName)

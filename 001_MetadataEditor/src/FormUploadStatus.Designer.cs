@@ -591,7 +591,7 @@ namespace MetadataEditor
         //取出完整檔名的檔名
         public string ExtractFileName(string FileName)
         {
-            return FileName.Substring(FileName.LastIndexOf(@"\") + 1);
+            return FileName.Substring(FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         }
         //取出完整檔名的副檔名
         public string ExtractFileExt(string FileName)
