@@ -448,7 +448,7 @@ namespace MetadataEditor
             // x 100 limit gives a 60 x 30 output.
             imgWidth = (b.Width > imgWidth) ? imgWidth : b.Width;
             imgHeight = (b.Height > imgHeight) ? imgHeight : b.Height;
-            Bitmap bmpOutput = new Bitmap(imgWidth, imgHeight, System.Drawing.Imaging.PixelFormat.Format64bppPArgb);
+            Bitmap bmpOutput = new Bitmap(imgWidth, imgHeight, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
             Graphics g = Graphics.FromImage(bmpOutput);
             int nW = imgWidth;
             int nH = imgHeight;

@@ -61,7 +61,7 @@ namespace MetadataEditor
                 imgHeight = originalImg.Height > imgHeight ? imgHeight : originalImg.Height;
 
 
-                System.Drawing.Bitmap img = new System.Drawing.Bitmap(imgWidth, imgHeight, System.Drawing.Imaging.PixelFormat.Format64bppPArgb);
+                System.Drawing.Bitmap img = new System.Drawing.Bitmap(imgWidth, imgHeight, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
                 System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img);
 
                 int W = imgWidth;

@@ -72,8 +72,8 @@ namespace MetadataEditor.Tests
         {
             Answer(f => f.GetType().FullName.Contains("DialogForm"), f =>
             {
-                Set(dialog, "fileNames", files);
-                f.DialogResult = DialogResult.OK;
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = string.Join(" ", files.Select(n => "\"" + Path.GetFullPath(n) + "\""));
+                Get<Button>(dialog, "openSaveButton").PerformClick();
             });
         }
 
@@ -84,6 +84,8 @@ namespace MetadataEditor.Tests
 
         static void AnswerDialogs(object sender, EventArgs e)
         {
+            // A file dialog shows the same form each time it opens.
+            handled.RemoveWhere(f => !f.Visible);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!form.Visible || !form.Modal || handled.Contains(form)) continue;
