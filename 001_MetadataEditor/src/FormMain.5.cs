@@ -541,15 +541,13 @@ namespace MetadataEditor
 			// Select All Files in listViewThumbnails
 			if ( listViewThumbnails.Items.Count == 0 ) return;
 
-            // SendKeys goes to the focused control, so the list needs focus before the keys are
-            // sent.
             listViewThumbnails.Focus();
             listViewThumbnails.SelectedItems.Clear();
 
-            listViewThumbnails.Items[0].Selected = true;
-            // HOME moves to the first item, then Shift+END extends the selection to the last one.
-            SendKeys.Send("{HOME}");
-            SendKeys.Send("+{END}");
+            // The selection runs from the first item to the last one. Keys sent with SendKeys
+            // ("{HOME}", then "+{END}") do not reach the list under Mono.
+            for (int i = 0; i < listViewThumbnails.Items.Count; i++)
+                listViewThumbnails.Items[i].Selected = true;
 		}
 
         private void RemoveSelectLargePhoto(string FileName)

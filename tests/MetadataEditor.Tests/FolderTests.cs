@@ -43,5 +43,76 @@ namespace MetadataEditor.Tests
                 Pump(1000);
             });
         }
+    
+        [Fact]
+        public void FoldersAreAddedRenamedFoundEmptiedAndRemoved()
+        {
+            Run(() =>
+            {
+                var main = Start();
+                var tree = Get<TreeView>(main, "treeViewFolders");
+                var name = Get<TextBox>(main, "textBoxFolderName");
+                AddFolder(main, "trip10"); AddFolder(main, "trip2"); AddFolder(main, "home");
+                Assert.Equal(new[] { "home", "trip2", "trip10", "" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                tree.SelectedNode = tree.Nodes[0]; WaitLoaded(main);
+                name.Text = "trip2";
+                Reply(DialogResult.OK);
+                Click(main, "buttonFolderRename");
+                Assert.Contains("已經存在", Messages.Last());
+                name.Text = "house";
+                Click(main, "buttonFolderRename"); WaitLoaded(main);
+                Assert.True(Directory.Exists(Path.Combine(Assets, "house")) && !Directory.Exists(Path.Combine(Assets, "home")));
+
+                name.Text = "trip10";
+                Click(main, "buttonFolderFind"); WaitLoaded(main);
+                Assert.Equal("trip10", tree.SelectedNode.Text);
+                Assert.False(Get<Panel>(main, "panelMultipleFolderFound").Visible);
+                name.Text = "trip";
+                Click(main, "buttonFolderFind"); WaitLoaded(main);
+                Assert.True(Get<Panel>(main, "panelMultipleFolderFound").Visible);
+                Assert.Equal(2, Get<ListView>(main, "listViewListFolderSearchResult").Items.Count);
+
+                string trip2 = Path.Combine(Assets, "trip2");
+                Image(trip2, "a.png");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "trip2"); WaitLoaded(main);
+                Reply(DialogResult.Yes);
+                Click(main, "tSButtonEmpty"); WaitLoaded(main);
+                Assert.True(Directory.Exists(trip2));
+                Assert.Empty(Directory.GetFiles(trip2));
+                Reply(DialogResult.Yes);
+                Click(main, "buttonFolderRemove");
+                Assert.False(Directory.Exists(trip2));
+                Assert.DoesNotContain("trip2", tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+        }
+
+        [Fact]
+        public void TheStatusFiltersShowFilesByStateAndSelectAllSelectsEveryFile()
+        {
+            Run(() =>
+            {
+                var main = Start();
+                string folder = Path.Combine(Assets, "f1");
+                Image(folder, "new.png"); Image(folder, "saved.png"); Image(folder, "proved.png");
+                var doc = new XMLService.AXMDocument();
+                doc.SetData("StatusID", "1"); doc.SaveFile(Path.Combine(folder, "saved.xml"));
+                doc.SetData("StatusID", "10"); doc.SaveFile(Path.Combine(folder, "proved.xml"));
+                Call(main, "LoadAssetFolders", Assets, "f1");
+                WaitLoaded(main);
+                WaitFor(() => Directory.GetFiles(Path.Combine(folder, "thumbs")).Length == 3);
+                Click(main, "toolStripMenuItemOnlySaved"); WaitLoaded(main);
+                Assert.Equal(new[] { "saved.png" }, Thumbs(main).Items.Cast<ListViewItem>().Select(i => i.Text));
+                Click(main, "ToolStripMenuItemOnlyProved"); WaitLoaded(main);
+                Assert.Equal(new[] { "proved.png" }, Thumbs(main).Items.Cast<ListViewItem>().Select(i => i.Text));
+                Click(main, "toolStripButtonFilterFileNew"); WaitLoaded(main);
+                Assert.Equal(new[] { "new.png", "proved.png" }, Thumbs(main).Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+                Click(main, "ToolStripMenuItemShowAll"); WaitLoaded(main);
+                Click(main, "toolStripButtonSelectAll");
+                Pump(500);
+                Assert.Equal(3, Thumbs(main).SelectedItems.Count);
+                Assert.Equal("選取:3", Get<ToolStripStatusLabel>(main, "toolStripStatusLabelFileSelected").Text);
+            });
+        }
     }
 }

@@ -170,6 +170,7 @@ namespace MetadataEditor.Tests
             Login("demo", "demo1234");
             var main = new FormMain();
             main.Show();
+            main.Activate();
             Pump();
             return main;
         }
