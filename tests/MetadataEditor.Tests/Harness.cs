@@ -175,6 +175,38 @@ namespace MetadataEditor.Tests
             return main;
         }
 
+        /// <summary>Adds a field to the first panel of config.xml, with properties as "id=value".</summary>
+        public static void AddItem(XmlDocument doc, string id, params string[] properties)
+        {
+            XmlElement item = doc.CreateElement("item");
+            item.SetAttribute("id", id);
+            foreach (string property in properties)
+            {
+                XmlElement element = doc.CreateElement("properties");
+                element.SetAttribute("id", property.Substring(0, property.IndexOf('=')));
+                element.InnerText = property.Substring(property.IndexOf('=') + 1);
+                item.AppendChild(element);
+            }
+            doc.SelectSingleNode("//component_set/panel").AppendChild(item);
+        }
+
+        /// <summary>Starts the program on a folder f1 that holds these images.</summary>
+        public static FormMain StartWithFiles(Action<XmlDocument> configure, params string[] images)
+        {
+            var main = Start(configure);
+            foreach (string name in images) Image(Path.Combine(Assets, "f1"), name);
+            Call(main, "LoadAssetFolders", Assets, "f1");
+            WaitLoaded(main);
+            WaitFor(() => Directory.GetFiles(Path.Combine(Assets, "f1", "thumbs")).Length == images.Length);
+            Pump(300);
+            return main;
+        }
+
+        public static string Xml(string name)
+        {
+            return Path.Combine(Assets, "f1", name + ".xml");
+        }
+
         public static void Login(string user, string password)
         {
             Answer<FormLogin>(f =>
