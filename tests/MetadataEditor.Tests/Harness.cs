@@ -150,8 +150,11 @@ namespace MetadataEditor.Tests
         public static void Click(object target, string name)
         {
             object item = Get<object>(target, name);
-            if (item is ToolStripItem) ((ToolStripItem)item).PerformClick();
-            else ((Button)item).PerformClick();
+            var stripItem = item as ToolStripItem;
+            if (stripItem == null) { ((Button)item).PerformClick(); return; }
+            stripItem.PerformClick();
+            // A mouse click also tells the strip, whose ItemClicked some handlers hang on.
+            if (stripItem.Owner != null) Call(stripItem.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(stripItem));
         }
 
         /// <summary>
