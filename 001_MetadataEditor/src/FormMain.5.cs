@@ -55,7 +55,7 @@ namespace MetadataEditor
 					continue;
 				}
 
-				if (UploadFileQueueList.Contains(strImageFile))			
+				if (UploadFileQueueList.Contains(strFolderName + strImageFileAlone))			
 				{
 					continue;
 				}

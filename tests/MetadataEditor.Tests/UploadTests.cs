@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static MetadataEditor.Tests.App;
+
+namespace MetadataEditor.Tests
+{
+    /// <summary>
+    /// Uploads go to the FTP server that tests/run.sh starts on 127.0.0.1:2121, sharing FTP_ROOT.
+    /// </summary>
+    public class UploadTests
+    {
+        static string Upload = Path.Combine(Dir, "Upload");
+
+        static void Prove(FormMain main, string name)
+        {
+            Select(main, name);
+            Type(main, "title", "Sunset");
+            Click(main, "tSButtonProve");
+            Assert.Equal(4, Thumbs(main).SelectedItems[0].StateImageIndex);
+        }
+
+        [Fact]
+        public void AProvedFileAndItsAttachmentAreUploadedToTheServer()
+        {
+            Run(() =>
+            {
+                string server = Path.Combine(Environment.GetEnvironmentVariable("FTP_ROOT"), "Upload");
+                var before = Directory.GetFiles(server).Length;
+                var main = StartWithFiles(null, "a.png", "b.png");
+                Select(main, "a.png");
+                Type(main, "title", "Sunset");
+                string stored = AttachmentTests.Attach(main, "notes.txt");
+                Click(main, "tSButtonProve");
+                Reply(DialogResult.Yes);
+                Click(main, "tSButtonUpload");
+                WaitFor(() => Directory.GetFiles(server).Length == before + 2 && Directory.GetFiles(Upload).All(f => f.EndsWith("SourceFileInfo.txt")), 60);
+                string uploaded = Directory.GetFiles(server, "*.png").OrderBy(File.GetLastWriteTime).Last();
+                Assert.Equal("Sunset", Metadata(Path.ChangeExtension(uploaded, ".xml"), "title"));
+                Assert.True(File.Exists(Path.Combine(server, "attach_file", Path.GetFileName(stored))));
+                Assert.False(File.Exists(Path.Combine(Assets, "f1", "a.png")) || File.Exists(Xml("a")) || File.Exists(stored));
+                WaitLoaded(main);
+                Assert.Equal(new[] { "b.png" }, Thumbs(main).Items.Cast<ListViewItem>().Select(i => i.Text));
+            });
+        }
+
+        [Fact]
+        public void StoppingPutsAQueuedFileBackInItsFolder()
+        {
+            Run(() =>
+            {
+                var main = StartWithFiles(doc => doc.SelectSingleNode("//upload_info/location").InnerText = "ftp://127.0.0.1:2199/Upload", "a.png");
+                Prove(main, "a.png");
+                Reply(DialogResult.Yes);
+                Click(main, "tSButtonUpload");
+                WaitFor(() => !File.Exists(Path.Combine(Assets, "f1", "a.png")));
+                var status = Get<FormUploadStatus>(main, "formUploadStatus");
+                Assert.Single(status.UploadTaskList);
+                Get<Button>(status, "buttonCancel").PerformClick();
+                Assert.True(File.Exists(Path.Combine(Assets, "f1", "a.png")));
+                Assert.Equal("Sunset", Metadata(Xml("a"), "title"));
+                Assert.Empty(status.UploadTaskList);
+                Assert.Empty(Directory.GetFiles(Upload));
+            });
+        }
+
+        [Fact]
+        public void AnUnprovedSelectionIsRefusedAndNothingIsUploaded()
+        {
+            Run(() =>
+            {
+                var main = StartWithFiles(null, "a.png", "b.png");
+                Prove(main, "a.png");
+                Select(main, "a.png", "b.png");
+                Click(main, "tSButtonUpload");
+                Assert.Equal("部分選取檔案未標示為已完成無法上傳!", Messages.Last());
+                Assert.True(File.Exists(Path.Combine(Assets, "f1", "a.png")) && File.Exists(Path.Combine(Assets, "f1", "b.png")));
+                Assert.Empty(Get<FormUploadStatus>(main, "formUploadStatus").UploadTaskList);
+            });
+        }
+    }
+}
