@@ -2,6 +2,7 @@
 // had. It holds only what MetadataEditor calls: a DateTimePicker whose Text may be blank ("" for
 // "no date") and otherwise holds the date in CustomFormat.
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TAS_Services
@@ -47,6 +48,17 @@ namespace TAS_Services
                 }
                 SetText(newText);
             }
+        }
+
+        /// <summary>
+        /// A blank date shows an empty field: the date part is painted over, the drop-down button
+        /// stays.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (text == "")
+                e.Graphics.FillRectangle(SystemBrushes.Window, 2, 2, Width - Height - 2, Height - 4);
         }
 
         protected override void OnValueChanged(EventArgs e)
