@@ -11,8 +11,7 @@ namespace MetadataEditor.Tests
         /// <summary>Adds a text file to the attachment field of the selected file.</summary>
         public static string Attach(FormMain main, string name)
         {
-            string source = Path.Combine(Assets, "..", Path.GetFileName(Assets) + "-source");
-            Directory.CreateDirectory(source);
+            string source = Source;
             File.WriteAllText(Path.Combine(source, name), "attached");
             Type(main, "attachment", Field(main, "attachment").DataControl.Text);
             PickFiles(Get<OpenFileDialog>(main, "openFileDialogAdd"), Path.Combine(source, name));

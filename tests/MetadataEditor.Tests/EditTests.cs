@@ -183,8 +183,7 @@ namespace MetadataEditor.Tests
             Run(() =>
             {
                 var main = StartWithFiles(null, "a.png");
-                string source = Path.Combine(Assets, "..", Path.GetFileName(Assets) + "-source");
-                Directory.CreateDirectory(source);
+                string source = Source;
                 File.WriteAllText(Path.Combine(source, "README"), "notes");
                 AddFiles(main, Path.Combine(source, "README"));
                 WaitFor(() => File.Exists(Path.Combine(Assets, "f1", "thumbs", "README.jpg")));

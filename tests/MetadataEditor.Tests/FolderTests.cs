@@ -32,7 +32,7 @@ namespace MetadataEditor.Tests
             Run(() =>
             {
                 var main = Start();
-                string source = Path.Combine(Assets, "..", Path.GetFileName(Assets) + "-source");
+                string source = Source;
                 string folder = AddFolder(main, "f1");
                 AddFiles(main, Image(source, "b10.png"), Image(source, "b2.png"));
                 WaitFor(() => File.Exists(Path.Combine(folder, "thumbs", "b10.png.jpg")) && File.Exists(Path.Combine(folder, "thumbs", "b2.png.jpg")));

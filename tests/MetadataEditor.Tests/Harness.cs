@@ -22,6 +22,8 @@ namespace MetadataEditor.Tests
     {
         public static string Dir = Application.StartupPath;
         public static string Assets;
+        /// <summary>A folder outside the assets, where files come from.</summary>
+        public static string Source { get { return Directory.CreateDirectory(Assets + "-source").FullName; } }
         /// <summary>The texts of the message boxes answered so far in this test.</summary>
         public static List<string> Messages = new List<string>();
 

@@ -89,8 +89,7 @@ namespace MetadataEditor.Tests
             Run(() =>
             {
                 var main = StartWithFiles(null, "a.png");
-                string source = Path.Combine(Assets, "..", Path.GetFileName(Assets) + "-source");
-                Directory.CreateDirectory(source);
+                string source = Source;
                 var doc = new XMLService.AXMDocument();
                 doc.SetItem("metadata", "title", "Weekly");
                 doc.SaveFile(Path.Combine(source, "DALVEREX_Weekly.xml"));
