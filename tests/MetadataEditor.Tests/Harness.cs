@@ -133,16 +133,6 @@ namespace MetadataEditor.Tests
             throw new MissingFieldException(name);
         }
 
-        public static void Set(object target, string name, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (field != null) { field.SetValue(target, value); return; }
-            }
-            throw new MissingFieldException(name);
-        }
-
         public static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
