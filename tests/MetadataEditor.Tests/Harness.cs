@@ -29,6 +29,8 @@ namespace MetadataEditor.Tests
 
         static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         static readonly HashSet<Form> handled = new HashSet<Form>();
+        /// <summary>What an answer threw; its dialogs are closed and Run throws it.</summary>
+        static Exception answerError;
 
         public static void Run(Action body)
         {
@@ -46,9 +48,11 @@ namespace MetadataEditor.Tests
             Messages.Clear();
             answers.Clear();
             handled.Clear();
+            answerError = null;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
+            if (answerError != null) error = answerError;
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
@@ -90,7 +94,9 @@ namespace MetadataEditor.Tests
             handled.RemoveWhere(f => !f.Visible);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!form.Visible || !form.Modal || handled.Contains(form)) continue;
+                if (!form.Visible || !form.Modal) continue;
+                if (answerError != null) { form.Close(); continue; }
+                if (handled.Contains(form)) continue;
                 var answer = answers.FirstOrDefault(a => a.Key(form));
                 if (answer.Value == null && !IsMessageBox(form)) continue;
                 handled.Add(form);
@@ -101,7 +107,11 @@ namespace MetadataEditor.Tests
                     continue;
                 }
                 answers.Remove(answer);
-                form.BeginInvoke((Action)(() => answer.Value(form)));
+                form.BeginInvoke((Action)(() =>
+                {
+                    try { answer.Value(form); }
+                    catch (Exception ex) { answerError = ex; form.Close(); }
+                }));
             }
         }
 
@@ -111,7 +121,7 @@ namespace MetadataEditor.Tests
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!condition())
             {
-                if (DateTime.Now > end) throw new TimeoutException("condition not met");
+                if (DateTime.Now > end || answerError != null) throw new TimeoutException("condition not met");
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
