@@ -19,29 +19,48 @@ namespace MetadataEditor.Tests
             return Path.Combine(dir, name);
         }
 
-        static IPlugin OpenFlatImage()
+        static readonly Color Left = Color.FromArgb(200, 40, 40), Right = Color.FromArgb(30, 120, 200);
+
+        /// <summary>
+        /// Opens through the plug-in a 100x60 image, its left half one colour and its right half
+        /// another; a .jpg is stamped 200 x 100 dpi in its JFIF header.
+        /// </summary>
+        static IPlugin OpenTwoColourImage(string name)
         {
-            string file = Temp("flat.png");
+            string file = Temp(name);
             using (var bmp = new Bitmap(100, 60))
             {
-                using (var g = Graphics.FromImage(bmp)) g.Clear(Color.FromArgb(30, 120, 200));
-                bmp.Save(file, ImageFormat.Png);
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Left);
+                    g.FillRectangle(new SolidBrush(Right), 50, 0, 50, 60);
+                }
+                bmp.Save(file, name.EndsWith(".jpg") ? ImageFormat.Jpeg : ImageFormat.Png);
+            }
+            if (name.EndsWith(".jpg"))
+            {
+                byte[] jpeg = File.ReadAllBytes(file);
+                jpeg[13] = 1; jpeg[14] = 0; jpeg[15] = 200; jpeg[16] = 0; jpeg[17] = 100;
+                File.WriteAllBytes(file, jpeg);
             }
             IPlugin plugin = new PluginCollection(Path.Combine(App.Dir, "Plugins")).GetByFilterID(1);
             Assert.True(plugin.OpenFile(file));
             return plugin;
         }
 
-        static void AssertFlat(string jpeg, int width, int height)
+        /// <summary>The left half keeps the left colour and the right half the right one.</summary>
+        static void AssertHalves(string jpeg, int width, int height)
         {
             using (var bmp = new Bitmap(jpeg))
             {
                 Assert.Equal(new Size(width, height), bmp.Size);
+                int margin = Math.Max(2, width / 8);
                 for (int y = 0; y < height; y++)
                     for (int x = 0; x < width; x++)
                     {
-                        Color c = bmp.GetPixel(x, y);
-                        Assert.True(Math.Abs(c.R - 30) < 8 && Math.Abs(c.G - 120) < 8 && Math.Abs(c.B - 200) < 8, x + "," + y + ": " + c);
+                        if (Math.Abs(2 * x + 1 - width) < 2 * margin) continue;
+                        Color c = bmp.GetPixel(x, y), e = 2 * x < width ? Left : Right;
+                        Assert.True(Math.Abs(c.R - e.R) < 40 && Math.Abs(c.G - e.G) < 40 && Math.Abs(c.B - e.B) < 40, x + "," + y + ": " + c);
                     }
             }
         }
@@ -49,7 +68,7 @@ namespace MetadataEditor.Tests
         [Fact]
         public void ThePluginIsLoadedFromPluginsAndReportsTheImage()
         {
-            IPlugin plugin = OpenFlatImage();
+            IPlugin plugin = OpenTwoColourImage("two.png");
             Assert.Equal("MS Filter", plugin.FilterName);
             Assert.Equal("W3C Portable Network Graphics (PNG) image format", plugin.FileFormat);
             Assert.Equal("*.png", plugin.Extension);
@@ -63,25 +82,18 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
-        public void ThumbnailsByBoxShrinkAndEnlargeKeepingTheColour()
+        public void ThumbnailsShrinkEnlargeAndDoBothByTheDpiRatioKeepingEachHalfInPlace()
         {
-            IPlugin plugin = OpenFlatImage();
-            string small = Temp("small.jpg"), large = Temp("large.jpg");
+            IPlugin plugin = OpenTwoColourImage("two.jpg");
+            string small = Temp("small.jpg"), large = Temp("large.jpg"), mixed = Temp("mixed.jpg");
             Assert.True(plugin.GenerateThumbFile(small, 40, 40));
             Assert.True(plugin.GenerateThumbFile(large, 250, 250));
+            // 200 x 100 dpi at 150 dpi: the width shrinks and the height grows.
+            Assert.True(plugin.GenerateThumbFile(mixed, 150));
             plugin.CloseFile();
-            AssertFlat(small, 40, 24);
-            AssertFlat(large, 250, 150);
-        }
-
-        [Fact]
-        public void AThumbnailByResolutionIsScaledByTheDpiRatio()
-        {
-            IPlugin plugin = OpenFlatImage();
-            string file = Temp("dpi.jpg");
-            Assert.True(plugin.GenerateThumbFile(file, 48));
-            plugin.CloseFile();
-            AssertFlat(file, 50, 30);
+            AssertHalves(small, 40, 24);
+            AssertHalves(large, 250, 150);
+            AssertHalves(mixed, 75, 90);
         }
 
         [Fact]

@@ -6,6 +6,17 @@ namespace dalverex.dams.plugins
     {
         private static unsafe bool EnlargeData(byte* pInBuff, int wWidth, int wHeight, byte* pOutBuff, int wNewWidth, int wNewHeight)
         {
+            // An axis that shrinks is shrunk first, into a buffer of the smaller size on each
+            // axis, which is then enlarged.
+            if(wNewWidth < wWidth || wNewHeight < wHeight)
+            {
+                int wMidWidth = Math.Min(wWidth, wNewWidth), wMidHeight = Math.Min(wHeight, wNewHeight);
+                byte[] mid = new byte[(wMidWidth*24 + 31)/32*4 * wMidHeight];
+                fixed(byte* pMid = mid)
+                    return ShrinkData(pInBuff, wWidth, wHeight, pMid, wMidWidth, wMidHeight)
+                        && EnlargeData(pMid, wMidWidth, wMidHeight, pOutBuff, wNewWidth, wNewHeight);
+            }
+
             long i, j, k;
 
             byte* pBuff = pInBuff;
