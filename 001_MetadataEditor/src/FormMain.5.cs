@@ -113,10 +113,9 @@ namespace MetadataEditor
 					NewThumbThreadData.MetadataFile = strMetaFileName;
 					NewThumbThreadData.SourceImageFile = strImageFile;
 					NewThumbThreadData.ThumbnailFile = strThumbFile;
-					// This is the value imgcnt has before it is increased below. It is the same
-					// index the item gets as ImageIndex, so the later refresh can address both the
-					// image lists and the item.
-					NewThumbThreadData.ItemIndex = imgcnt;
+					// The item is found later by its metadata path, since a filter may leave some
+					// files out of the list; it addresses the image lists by its ImageIndex.
+					NewThumbThreadData.ItemIndex = -1;
 					ThumbThreadDataList.Add(NewThumbThreadData);
 				}
 

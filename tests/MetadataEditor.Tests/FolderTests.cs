@@ -27,6 +27,31 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
+        public void WithAFilterOnTheShownItemsGetTheirNewThumbnails()
+        {
+            Run(() =>
+            {
+                var main = Start();
+                string folder = Path.Combine(Assets, "f1");
+                Image(folder, "a.png"); Image(folder, "b.png");
+                var proved = new XMLService.AXMDocument();
+                proved.SetData("StatusID", "10");
+                proved.SaveFile(Path.Combine(folder, "b.xml"));
+                Click(main, "toolStripButtonFilterFileNew");
+                Call(main, "LoadAssetFolders", Assets, "f1");
+                WaitLoaded(main);
+                WaitFor(() => Directory.GetFiles(Path.Combine(folder, "thumbs")).Length == 2);
+                Pump(500);
+                ListViewItem item = Thumbs(main).Items.Cast<ListViewItem>().Single();
+                Assert.Equal("b.png", item.Text);
+                Assert.Equal("60", item.SubItems[4].Text);
+                var image = (System.Drawing.Bitmap)Get<ImageList>(main, "imageListLargeThumbnails").Images[item.ImageIndex];
+                Assert.InRange(image.GetPixel(50, 50).R, 180, 220);
+                Assert.False(main.IsDisposed);
+            });
+        }
+
+        [Fact]
         public void AddCopiesTheChosenFilesWithTheirMetadataAndThumbnails()
         {
             Run(() =>
