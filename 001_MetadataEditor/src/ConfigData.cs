@@ -89,6 +89,8 @@ namespace MetadataEditor
                     // This is not wrapped in its own try like the width values below. Bad text
                     // here aborts the rest of Load through the outer catch.
                     if (tempNode != null) meta_dictionary_width = Convert.ToInt32(tempNode.InnerText);
+                    tempNode = configNode.SelectSingleNode("meta_attachfile_width");
+                    if (tempNode != null) meta_attachfile_width = Convert.ToInt32(tempNode.InnerText);
                     tempNode = configNode.SelectSingleNode("template_date_data");
                     if (tempNode != null)
                     {
@@ -305,6 +307,16 @@ namespace MetadataEditor
                     if (tempNode != null)
                     {
                         tempNode.InnerText = meta_dictionary_width.ToString();
+                    }
+                    tempNode = configNode.SelectSingleNode("meta_attachfile_width");
+                    if (tempNode == null)
+                    {
+                        tempNode = xmlDoc.CreateElement("meta_attachfile_width");
+                        configNode.AppendChild(tempNode);
+                    }
+                    if (tempNode != null)
+                    {
+                        tempNode.InnerText = meta_attachfile_width.ToString();
                     }
                     nodeList = configNode.SelectNodes("upload_info");
                     if (nodeList != null && nodeList.Count > 0)

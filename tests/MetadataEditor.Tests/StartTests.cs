@@ -114,7 +114,7 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
-        public void ClosingSavesThePanelWidthAndANoDropsTheAttachmentsAddedInTheSession()
+        public void ClosingSavesThePanelWidthsForTheNextStartAndANoDropsTheAttachmentsAddedInTheSession()
         {
             Run(() =>
             {
@@ -122,6 +122,7 @@ namespace MetadataEditor.Tests
                 Select(main, "a.png");
                 string stored = AttachmentTests.Attach(main, "notes.txt");
                 Get<Panel>(main, "panelDictionary").Width = 222;
+                Get<Panel>(main, "panelAttachFile").Width = 244;
                 Reply(DialogResult.No);
                 main.Close();
                 Assert.True(main.IsDisposed || !main.Visible);
@@ -129,6 +130,13 @@ namespace MetadataEditor.Tests
                 var config = new XmlDocument();
                 config.Load(Path.Combine(Dir, "config.xml"));
                 Assert.Equal("222", config.SelectSingleNode("//meta_dictionary_width").InnerText);
+                Assert.Equal("244", config.SelectSingleNode("//meta_attachfile_width").InnerText);
+                Login("demo", "demo1234");
+                var again = new FormMain();
+                again.Show();
+                Pump();
+                Assert.Equal(222, Get<Panel>(again, "panelDictionary").Width);
+                Assert.Equal(244, Get<Panel>(again, "panelAttachFile").Width);
             });
         }
     }
