@@ -27,6 +27,9 @@ namespace MetadataEditor
             panelPageContainer.Height = panelMetadata.Height;
             tabControlMetadataControls.Height = panelPageContainer.Height - tabControlMetadataControls.Top - 2;
 
+            // The box's TextBox gets the same width as its minimum size too: Mono lays the box
+            // out at the TextBox's preferred width, which only the minimum size raises.
+            toolStripTextBoxDictFilter.TextBox.MinimumSize = new Size(toolStripDictFilter.Size.Width - toolStripButtonDictFilter.Size.Width - 20, 0);
             toolStripTextBoxDictFilter.Size = new Size(toolStripDictFilter.Size.Width - toolStripButtonDictFilter.Size.Width - 20, 22); 
             labelDictName.Width = toolStripDictFilter.Width;
 
@@ -168,6 +171,12 @@ namespace MetadataEditor
                     // earlier layout are stale after this call.
                     configData.MetadataContainerList[I].MetadataItems[K].DataControl = (Control)ControlObj;
                     ((System.Windows.Forms.Control)ControlObj).Parent = newpanel;
+                    // A DateTimePicker reports its Text only once its handle exists (so under Mono),
+                    // and one on a tab page never shown has none, so its handle is made here.
+                    if (ControlObj is DateTimePicker)
+                    {
+                        IntPtr hDateTimePicker = ((DateTimePicker)ControlObj).Handle;
+                    }
 
                     if (configData.meta_label_position == "2")
                     {

@@ -121,8 +121,10 @@ namespace MetadataEditor.Tests
                 var dictionary = Get<ListView>(main, "listViewDictionary");
                 Type(main, "city", "");
                 Assert.True(Get<Panel>(main, "panelDictionary").Visible);
-                Get<ToolStripTextBox>(main, "toolStripTextBoxDictFilter").Text = "pei";
-                Click(main, "toolStripButtonDictFilter");
+                var filter = Get<ToolStripTextBox>(main, "toolStripTextBoxDictFilter");
+                Assert.True(filter.Width > 100, "filter box " + filter.Width + " px");
+                filter.Text = "pei";
+                Call(main, "toolStripTextBoxDictFilter_KeyUp", filter, new KeyEventArgs(Keys.Enter));
                 Assert.Equal(new[] { "Taipei" }, dictionary.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Click(main, "toolStripButtonDictFilter");
                 Assert.Equal(3, dictionary.Items.Count);
@@ -174,6 +176,24 @@ namespace MetadataEditor.Tests
                 Select(main, "a.png");
                 Assert.Equal("2024/05/06", Field(main, "publish_date").DataControl.Text);
                 Assert.Equal(new DateTime(2024, 5, 6), ((DateTimePicker)Field(main, "publish_date").DataControl).Value);
+            });
+        }
+
+        [Fact]
+        public void ADateOnATabNeverOpenedIsKeptWhenTheFileIsSaved()
+        {
+            Run(() =>
+            {
+                var main = StartWithFiles(null, "a.png");
+                var doc = new XMLService.AXMDocument();
+                doc.OpenFile(Xml("a"));
+                doc.SetItem("metadata", "shoot_date", "2024/03/04");
+                doc.SetData("StatusID", "1");
+                doc.SaveFile(Xml("a"));
+                Select(main, "a.png");
+                Type(main, "title", "x");
+                Click(main, "tSButtonSave");
+                Assert.Equal("2024/03/04", Metadata(Xml("a"), "shoot_date"));
             });
         }
 
