@@ -37,7 +37,7 @@ namespace MetadataEditor.Tests
                 var proved = new XMLService.AXMDocument();
                 proved.SetData("StatusID", "10");
                 proved.SaveFile(Path.Combine(folder, "b.xml"));
-                Click(main, "toolStripButtonFilterFileNew");
+                Click(main, "ToolStripMenuItemOnlyProved");
                 Call(main, "LoadAssetFolders", Assets, "f1");
                 WaitLoaded(main);
                 WaitFor(() => Directory.GetFiles(Path.Combine(folder, "thumbs")).Length == 2);
