@@ -171,8 +171,8 @@ namespace MetadataEditor
                     // earlier layout are stale after this call.
                     configData.MetadataContainerList[I].MetadataItems[K].DataControl = (Control)ControlObj;
                     ((System.Windows.Forms.Control)ControlObj).Parent = newpanel;
-                    // A DateTimePicker reports its Text only once its handle exists (so under Mono),
-                    // and one on a tab page never shown has none, so its handle is made here.
+                    // Under Mono a DateTimePicker reports its Text only once its handle exists, and one
+                    // on a tab page never shown has none, so its handle is made here.
                     if (ControlObj is DateTimePicker)
                     {
                         IntPtr hDateTimePicker = ((DateTimePicker)ControlObj).Handle;
