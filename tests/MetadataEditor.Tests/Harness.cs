@@ -172,6 +172,12 @@ namespace MetadataEditor.Tests
             if (configure != null) configure(doc);
             doc.Save(Path.Combine(Dir, "config.xml"));
             if (Directory.Exists(Path.Combine(Dir, "Templates"))) Directory.Delete(Path.Combine(Dir, "Templates"), true);
+            return Launch();
+        }
+
+        /// <summary>Starts FormMain on the config.xml beside the program, through the demo login.</summary>
+        public static FormMain Launch()
+        {
             Login("demo", "demo1234");
             var main = new FormMain();
             main.Show();

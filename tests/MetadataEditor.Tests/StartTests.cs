@@ -131,10 +131,7 @@ namespace MetadataEditor.Tests
                 config.Load(Path.Combine(Dir, "config.xml"));
                 Assert.Equal("222", config.SelectSingleNode("//meta_dictionary_width").InnerText);
                 Assert.Equal("244", config.SelectSingleNode("//meta_attachfile_width").InnerText);
-                Login("demo", "demo1234");
-                var again = new FormMain();
-                again.Show();
-                Pump();
+                var again = Launch();
                 Assert.Equal(222, Get<Panel>(again, "panelDictionary").Width);
                 Assert.Equal(244, Get<Panel>(again, "panelAttachFile").Width);
             });
