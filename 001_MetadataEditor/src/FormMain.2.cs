@@ -738,6 +738,9 @@ namespace MetadataEditor
 
         private void LoadAssetFolders(string asset_folder, string SelectedFolder)
         {
+            // Cleared first: Mono's TreeView selects the next node as each one is removed, which
+            // would prompt to save and list every folder on the way.
+            treeViewFolders.SelectedNode = null;
             treeViewFolders.Nodes.Clear();
             TreeNode NewNode=null;
             int ParentNode = -1;

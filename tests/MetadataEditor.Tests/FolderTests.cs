@@ -113,6 +113,24 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
+        public void AddingAFolderWithAnUnsavedEditAsksToSaveOnce()
+        {
+            Run(() =>
+            {
+                var main = StartWithFiles(null, "a.png");
+                Directory.CreateDirectory(Path.Combine(Assets, "f2"));
+                Call(main, "LoadAssetFolders", Assets, "f1");
+                WaitLoaded(main);
+                Select(main, "a.png");
+                Type(main, "title", "Sunset");
+                Reply(DialogResult.Cancel);
+                AddFolder(main, "fresh");
+                Assert.Single(Messages, m => m.Contains("是否儲存"));
+                Assert.Single(Get<System.Collections.IList>(main, "EditingFileList"));
+            });
+        }
+
+        [Fact]
         public void TheStatusFiltersShowFilesByStateAndSelectAllSelectsEveryFile()
         {
             Run(() =>
