@@ -13,7 +13,7 @@ namespace dalverex.dams.plugins
 		private static string[] f_SupportedFileFormats =
 			{                                         "JPEG image",                 "TIFF image", "Bitmap image", "Enhanced Windows metafile image format", "Exchangeable Image File (Exif) format", "Graphics Interchange Format (GIF) image format", "W3C Portable Network Graphics (PNG) image format", "Windows icon image format", "Windows metafile (WMF) image format"};
 		private static string[] f_SupportedExtensions =
-			                             {                                             "*.jpg;*.jpeg;*.jpe",                                            "*.tif;*.tiff", "*.bmp;*.rle;*.dib", "*.emf", "*.exif", "*.gif", "*.png", "*.icon", "*.wmf"};
+			                             {                                             "*.jpg;*.jpeg;*.jpe",                                            "*.tif;*.tiff", "*.bmp;*.rle;*.dib", "*.emf", "*.exif", "*.gif", "*.png", "*.ico", "*.wmf"};
 		private static string[] f_SupportedMacFileTypes =
 			{ "JPEG", "TIFF", "BMP", "EMF", "EXIF", "GIF", "PNG", "ICON", "WMF"};
 		private string f_SourceFile;
@@ -387,6 +387,7 @@ namespace dalverex.dams.plugins
 			g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 			Rectangle r = new Rectangle(0, 0, f_Image.Width, f_Image.Height);
 			g.DrawImage(f_Image, r, 0, 0, f_Image.Width, f_Image.Height, GraphicsUnit.Pixel);
+			g.Dispose();
 			tmp.Save(DestFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
 			tmp.Dispose();
 		}

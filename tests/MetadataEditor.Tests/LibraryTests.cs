@@ -72,6 +72,7 @@ namespace MetadataEditor.Tests
             Assert.Equal("MS Filter", plugin.FilterName);
             Assert.Equal("W3C Portable Network Graphics (PNG) image format", plugin.FileFormat);
             Assert.Equal("*.png", plugin.Extension);
+            Assert.Contains("*.ico", plugin.SupportedExtensions);
             Assert.Equal("PNG", plugin.MacFileType);
             Assert.Equal(new Size(100, 60), plugin.PixelSize);
             Assert.Equal(96, plugin.X_Resolution);
