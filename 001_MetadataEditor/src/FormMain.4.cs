@@ -243,8 +243,9 @@ namespace MetadataEditor
 
 						int pos = 0;
 						// Rows whose shortcut column is a single space have no digit. They are
-						// skipped, and each one skipped widens the window below by one row.
-						while(listViewDictionary.Items[pointer + pos].SubItems[1].Text==" ")
+						// skipped, and each one skipped widens the window below by one row, up to
+						// the end of the list.
+						while(pointer + pos < listViewDictionary.Items.Count && listViewDictionary.Items[pointer + pos].SubItems[1].Text==" ")
 						{
 							pos = pos + 1;
 						

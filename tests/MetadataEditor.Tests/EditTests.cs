@@ -147,6 +147,36 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
+        public void ADigitHotkeyWithNoNumberedEntryInViewPicksNothing()
+        {
+            string dictionary = Path.Combine(Dir, "dictionary.xml");
+            string original = File.ReadAllText(dictionary);
+            try
+            {
+                File.WriteAllText(dictionary, original.Replace("</dictionary>", "<field dictionary_name=\"many\">"
+                    + string.Concat(Enumerable.Range(1, 40).Select(n => "<item id=\"" + n + "\">Place " + n + "</item>")) + "</field></dictionary>"));
+                Run(() =>
+                {
+                    var main = StartWithFiles(doc => AddItem(doc, "place", "text=地方", "dictionary_name=many"), "a.png");
+                    Select(main, "a.png");
+                    Type(main, "place", "");
+                    var list = Get<ListView>(main, "listViewDictionary");
+                    Key(main, "place", Keys.Down);
+                    string picked = Field(main, "place").DataControl.Text;
+                    list.Items[39].EnsureVisible();
+                    Pump(100);
+                    Assert.True(list.TopItem.Index > 10, "top item " + list.TopItem.Index);
+                    Key(main, "place", Keys.Control | Keys.D5);
+                    Assert.Equal(picked, Field(main, "place").DataControl.Text);
+                });
+            }
+            finally
+            {
+                File.WriteAllText(dictionary, original);
+            }
+        }
+
+        [Fact]
         public void TypeAheadSelectsTheEntryThatStartsWithTheTypedText()
         {
             Run(() =>
