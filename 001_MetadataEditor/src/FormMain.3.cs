@@ -509,15 +509,15 @@ namespace MetadataEditor
             newEditItem.XMLFileName = MetadataFileName;
             newEditItem.Modified = ValueChanged;
             // A file that is missing starts as a new, empty document; a file that cannot be opened
-            // is still added, with whatever OpenFile left loaded.
+            // is reported and not added, so no save can write over it.
             if (!File.Exists(MetadataFileName))
             {
                 newEditItem.MetadataItems.CreateNew();
             }
-            else
+            else if (!newEditItem.MetadataItems.OpenFile(MetadataFileName))
             {
-                try { newEditItem.MetadataItems.OpenFile(MetadataFileName); }
-                catch { }
+                MessageBox.Show("Metadata 檔案無法讀取!\n" + MetadataFileName);
+                return;
             }
             // 修改狀態設為 1
             newEditItem.MetadataItems.SetData("StatusID", "1");

@@ -323,7 +323,13 @@ namespace MetadataEditor
 				{
 					try
 					{
-						myXMLDoc.OpenFile(XMLFile);
+						// A file that cannot be read is reported and its fields are left blank.
+						if (!myXMLDoc.OpenFile(XMLFile))
+						{
+							MessageBox.Show("Metadata 檔案無法讀取!\n" + XMLFile);
+							myXMLDoc.CreateNew();
+							XMLFile = "";
+						}
 					}
 					catch { }
 				}

@@ -133,10 +133,9 @@ namespace MetadataEditor
 
 				NewMetaItem = new ListViewItem(strImageFileName);
 
-				if (System.IO.File.Exists(strMetaFileName) == true)
+				// A metadata file that cannot be read maps to state 0, as a missing one does.
+				if (System.IO.File.Exists(strMetaFileName) == true && axmDoc.OpenFile(strMetaFileName))
 				{
-					axmDoc.OpenFile(strMetaFileName);
-
 					// StatusID "10" maps to state 4 and "1" maps to state 3. Anything else, or a
 					// missing metadata file, maps to state 0. The filter in
 					// AddNewThumbNodeInThread reads these states.
@@ -251,10 +250,8 @@ namespace MetadataEditor
 			NewMetaItem.ImageIndex = intImageIndex;
 			NewMetaItem.BackColor = Color.White;
 
-			if (System.IO.File.Exists(strMetaFileName) == true)
+			if (System.IO.File.Exists(strMetaFileName) == true && axmDoc.OpenFile(strMetaFileName))
 			{
-				axmDoc.OpenFile(strMetaFileName);
-
 				if (axmDoc.GetData("StatusID") == "10")
 					NewMetaItem.StateImageIndex = 4;
 				else if (axmDoc.GetData("StatusID") == "1")
@@ -337,7 +334,7 @@ namespace MetadataEditor
 			// is then written into it either way.
 			try
 			{
-				axmDoc.OpenFile(strMetaFile);
+				if (!axmDoc.OpenFile(strMetaFile)) axmDoc.CreateNew();
 			}
 			catch
 			{

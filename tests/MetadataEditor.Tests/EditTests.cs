@@ -32,6 +32,25 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
+        public void AnUnreadableMetadataFileIsReportedShownBlankAndNeverSavedOver()
+        {
+            Run(() =>
+            {
+                var main = StartWithFiles(doc => AddItem(doc, "owner", "text=擁有者", "default=[USERNAME]"), "a.png", "b.png");
+                File.WriteAllText(Xml("b"), "garbage");
+                Call(main, "RefreshFileListInFolder");
+                WaitLoaded(main);
+                Select(main, "b.png");
+                Assert.Single(Messages, m => m.StartsWith("Metadata 檔案無法讀取!") && m.EndsWith("b.xml"));
+                Assert.Equal("", Field(main, "owner").DataControl.Text);
+                Type(main, "title", "Sunset");
+                Click(main, "tSButtonSave");
+                Assert.Equal(2, Messages.Count(m => m.StartsWith("Metadata 檔案無法讀取!")));
+                Assert.Equal("garbage", File.ReadAllText(Xml("b")));
+            });
+        }
+
+        [Fact]
         public void ProveRefusesAnEmptyRequisiteFieldAndOutOfRangeValuesThenMarksTheFileDone()
         {
             Run(() =>
