@@ -21,6 +21,9 @@ namespace MetadataEditor
         [DllImport("shell32.dll")]
         public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
+
         public System.Drawing.Icon GetSystemFileIcon(string FileName)
         {
             SHFILEINFO sfi = new SHFILEINFO();
@@ -28,7 +31,9 @@ namespace MetadataEditor
             // Only SHGFI_ICON is passed, and since SHGFI_LARGEICON is zero this requests the large
             // icon.
             IntPtr rst = SHGetFileInfo(FileName, 0, ref sfi, (uint)Marshal.SizeOf(sfi), MetadataEditor.SystemIcons.SHGFI_ICON);
-            Icon myIcon = Icon.FromHandle(sfi.hIcon);
+            // The icon is copied, so the shell's handle can be destroyed at once.
+            Icon myIcon = (Icon)Icon.FromHandle(sfi.hIcon).Clone();
+            DestroyIcon(sfi.hIcon);
 
             return myIcon;
         }

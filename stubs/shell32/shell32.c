@@ -16,7 +16,7 @@ extern char **environ;
 
 typedef struct {
     void *hIcon;
-    void *iIcon;
+    int iIcon;
     unsigned int dwAttributes;
     char szDisplayName[260];
     char szTypeName[80];
