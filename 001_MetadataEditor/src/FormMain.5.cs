@@ -101,6 +101,7 @@ namespace MetadataEditor
 						// The image is copied into a new Bitmap so the stream can be closed. An
 						// image loaded with Image.FromStream needs its stream to stay open.
 						imgThumb = new Bitmap(img);
+						img.Dispose();
 					}
 					catch { }
 					fs.Close();
@@ -125,13 +126,16 @@ namespace MetadataEditor
 					{
 						SystemIcons SystemIconsProvider = new SystemIcons();
 						System.Drawing.Icon tmp_icon = SystemIconsProvider.GetSystemFileIcon(strImageFile);
-						imgThumb = Image.FromHbitmap(tmp_icon.ToBitmap().GetHbitmap());
+						imgThumb = tmp_icon.ToBitmap();
 					}
 					catch { };
 					imgSmallThumb = imgThumb;
                 }
 
 				NewMetaItem = new ListViewItem(strImageFileName);
+				// A file whose metadata holds no pixel size shows 0 x 0, not the previous file's.
+				iSourceWidth = 0;
+				iSourceHeight = 0;
 
 				// A metadata file that cannot be read maps to state 0, as a missing one does.
 				if (System.IO.File.Exists(strMetaFileName) == true && axmDoc.OpenFile(strMetaFileName))
@@ -233,7 +237,7 @@ namespace MetadataEditor
 				{
 					SystemIcons SystemIconsProvider = new SystemIcons();
 					System.Drawing.Icon tmp_icon = SystemIconsProvider.GetSystemFileIcon(strImageFile);
-					thumbnail = Image.FromHbitmap(tmp_icon.ToBitmap().GetHbitmap());
+					thumbnail = tmp_icon.ToBitmap();
 				}
 				catch { };
 				thumbnailSmall = thumbnail;
@@ -304,6 +308,7 @@ namespace MetadataEditor
                 imgThumbnail = new Bitmap(imgSource);
 				SourceWidth = imgSource.Width;
 				SourceHeight = imgSource.Height;
+				imgSource.Dispose();
 			}
 			catch
 			{
@@ -324,7 +329,7 @@ namespace MetadataEditor
 				{
 					SystemIcons SystemIconsProvider = new SystemIcons();
 					System.Drawing.Icon tmp_icon = SystemIconsProvider.GetSystemFileIcon(strSourceImageFile);
-					imgThumbnail = Image.FromHbitmap(tmp_icon.ToBitmap().GetHbitmap());
+					imgThumbnail = tmp_icon.ToBitmap();
 				}
 				catch { };
             }
@@ -347,6 +352,7 @@ namespace MetadataEditor
 
             // The saved thumbnail is at most 100 x 100 and gets a white border.
             SaveThumbnailWithBG(imgThumbnail, strThumbnailFile, 100, 100, Color.White);
+            imgThumbnail.Dispose();
 
 			object[] objRefreshThumbnailParameters = new object[5];
 			objRefreshThumbnailParameters[0] = strMetaFile;
@@ -382,8 +388,10 @@ namespace MetadataEditor
                                     FileStream fs = new FileStream(ThumbnailFile, FileMode.Open, FileAccess.Read);
 									try
 									{
-										imageListLargeThumbnails.Images[imgIndex] = new Bitmap( Image.FromStream(fs), 100, 100);
-										imageListSmallThumbnails.Images[imgIndex] = new Bitmap( Image.FromStream(fs), 32, 32);
+										Image img = Image.FromStream(fs);
+										imageListLargeThumbnails.Images[imgIndex] = new Bitmap( img, 100, 100);
+										imageListSmallThumbnails.Images[imgIndex] = new Bitmap( img, 32, 32);
+										img.Dispose();
 									}
 									catch { };
 									fs.Close();
@@ -411,8 +419,10 @@ namespace MetadataEditor
                         FileStream fs = new FileStream(ThumbnailFile, FileMode.Open, FileAccess.Read);
 						try
 						{
-							imageListLargeThumbnails.Images[ItemIndex] = new Bitmap( Image.FromStream(fs), 100, 100);
-							imageListSmallThumbnails.Images[ItemIndex] = new Bitmap( Image.FromStream(fs), 32, 32);
+							Image img = Image.FromStream(fs);
+							imageListLargeThumbnails.Images[ItemIndex] = new Bitmap( img, 100, 100);
+							imageListSmallThumbnails.Images[ItemIndex] = new Bitmap( img, 32, 32);
+							img.Dispose();
 						}
 						catch { };
 						fs.Close();
@@ -473,6 +483,10 @@ namespace MetadataEditor
             g.Save();
 
             bmpOutput.Save(ThumbnailFileName.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
+            p.Dispose();
+            g.Dispose();
+            b.Dispose();
+            bmpOutput.Dispose();
         }
 
         private void AddNewThumbNodeInThread(Image ThumbLargeImage, Image ThumbSmallImage, ListViewItem NewMetaItem, int TotalFileCount, int FinishedFileCount, int ValidFileCount)
@@ -689,10 +703,9 @@ namespace MetadataEditor
                 using (System.Net.HttpWebResponse HttpWebResponse1 = HttpWebRequest1.GetResponse() as System.Net.HttpWebResponse)
                 {
                     System.IO.StreamReader StreamReader1 = new System.IO.StreamReader(HttpWebResponse1.GetResponseStream());
-                    System.IO.StreamWriter StreamWriter1 = new System.IO.StreamWriter(System.Windows.Forms.Application.StartupPath + @"\dictionary.tmp", false, System.Text.Encoding.UTF8);
-                    StreamWriter1.WriteLine(StreamReader1.ReadToEnd());
+                    using (System.IO.StreamWriter StreamWriter1 = new System.IO.StreamWriter(System.Windows.Forms.Application.StartupPath + @"\dictionary.tmp", false, System.Text.Encoding.UTF8))
+                        StreamWriter1.WriteLine(StreamReader1.ReadToEnd());
 
-                    StreamWriter1.Close();
                     StreamReader1.Close();
 
                     // The download goes to the temporary file first, so dictionary.xml is replaced
@@ -865,7 +878,8 @@ namespace MetadataEditor
                         fs = new FileStream(strTempThumbFile, FileMode.Open, FileAccess.Read);
                         try
                         {
-                            imgThumbnail = new Bitmap(Image.FromStream(fs));
+                            using (Image img = Image.FromStream(fs))
+                                imgThumbnail = new Bitmap(img);
                         }
                         catch { }
                         fs.Close();

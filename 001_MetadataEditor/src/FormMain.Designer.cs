@@ -42,7 +42,8 @@ namespace MetadataEditor
             fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             try
             {
-                originalImg = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(fs));
+                using (System.Drawing.Image streamImg = System.Drawing.Image.FromStream(fs))
+                    originalImg = new System.Drawing.Bitmap(streamImg);
             }
             catch
             {
@@ -79,6 +80,9 @@ namespace MetadataEditor
 
                 System.Drawing.Pen drawColor = new System.Drawing.Pen(penColor, 1);
                 g.DrawRectangle(drawColor, 0, 0, img.Width - 1, img.Height - 1);
+                drawColor.Dispose();
+                g.Dispose();
+                originalImg.Dispose();
                 return img;
             }
         }
@@ -163,7 +167,8 @@ namespace MetadataEditor
                     }
                 }
             }
-            e.Handled = true;
+            // A list of ten or fewer entries moves its selection with the keys by itself.
+            e.Handled = listViewDictionary.Items.Count > 10;
         }
 
         private void listViewDictionary_Enter(object sender, System.EventArgs e)
@@ -316,7 +321,7 @@ namespace MetadataEditor
                     catch (System.Exception ex)
                     {
                         System.Windows.Forms.MessageBox.Show("附加檔案失敗!\n" + ex.Message);
-                        return;
+                        break;
                     }
                 }
             }
