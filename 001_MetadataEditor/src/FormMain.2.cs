@@ -106,8 +106,8 @@ namespace MetadataEditor
                             // Controls that are not text boxes throw here, which is ignored.
                             try
                             {
-                                ((TextBoxBase)CurrentMetadataControl.DataControl).SelectionStart = ((Control)CurrentMetadataControl.DataControl).Text.Length;
-                                ((TextBoxBase)CurrentMetadataControl.DataControl).ScrollToCaret();
+                                ((TextBoxBase)MetadataItemList[i].DataControl).SelectionStart = ((Control)MetadataItemList[i].DataControl).Text.Length;
+                                ((TextBoxBase)MetadataItemList[i].DataControl).ScrollToCaret();
                             }
                             catch { }
                         }
@@ -199,10 +199,10 @@ namespace MetadataEditor
                     ImportedFile = ImportedFolder + FileNumber;                    
                     ImportedXMLFile = ChangeFileExt(ImportedFile, ".xml");
                     CloneFileIndexNumber = 0;
-                    // Picks the first free name for the imported metadata: "a.xml" is taken, so
-                    // try "a_1.xml", then "a_2.xml", until one is free. The counter is per source
-                    // file and restarts at zero each time.
-                    while (File.Exists(ImportedXMLFile))
+                    // Picks the first free name for the imported metadata and image: "a.xml" or
+                    // "a.jpg" is taken, so try "a_1", then "a_2", until both are free. The counter
+                    // is per source file and restarts at zero each time.
+                    while (File.Exists(ImportedXMLFile) || File.Exists(ChangeFileExt(ImportedXMLFile, FileExt)))
                     {
                         CloneFileIndexNumber++;
                         ImportedXMLFile = ChangeFileExt(ImportedFile, "_" + CloneFileIndexNumber.ToString() + ".xml");

@@ -65,6 +65,11 @@ namespace MetadataEditor.Tests
                 Assert.True(File.Exists(Path.Combine(folder, "b2.xml")) && File.Exists(Path.Combine(folder, "b10.xml")));
                 AddFiles(main, Path.Combine(source, "b2.png"));
                 Assert.True(File.Exists(Path.Combine(folder, "b2_1.png")) && File.Exists(Path.Combine(folder, "b2_1.xml")));
+                // An image already in the folder without its metadata is neither copied over nor removed.
+                Image(folder, "c.png", 30);
+                AddFiles(main, Image(source, "c.png"));
+                Assert.Equal(30, new System.Drawing.Bitmap(Path.Combine(folder, "c.png")).Width);
+                Assert.True(File.Exists(Path.Combine(folder, "c_1.png")) && File.Exists(Path.Combine(folder, "c_1.xml")));
                 Pump(1000);
             });
         }
