@@ -296,7 +296,7 @@ namespace MetadataEditor
             }
             tabControlMetadataControls.Width = pageWidth + 10;
             // The tab control is never narrower than the metadata panel less a 10-pixel margin.
-            if (tabControlMetadataControls.Left + tabControlMetadataControls.Width < this.panelMetadata.Width + 10)
+            if (tabControlMetadataControls.Left + tabControlMetadataControls.Width < this.panelMetadata.Width - 10)
                 tabControlMetadataControls.Width = this.panelMetadata.Width - tabControlMetadataControls.Left - 10;
 
             treeViewFolders.Refresh();      // refresh Folder controls

@@ -506,7 +506,10 @@ namespace MetadataEditor
 				}
 				else
 				{
-					((Control)ObjToSet).Font = new Font(((Control)ObjToSet).Font.FontFamily, 12);
+					// Other attributes give the field a 12-point font, unless font.size has already
+					// set its own.
+					if (((Control)ObjToSet).Font == ((Control)ObjToSet).Parent.Font)
+						((Control)ObjToSet).Font = new Font(((Control)ObjToSet).Font.FontFamily, 12);
 
 					object objValue = null;
 					try{

@@ -15,13 +15,15 @@ namespace MetadataEditor.Tests
         {
             Run(() =>
             {
-                var main = Start();
+                var main = Start(doc => AddItem(doc, "code", "text=代碼", "attribute=font.size=20;MaxLength=5"));
                 Assert.Equal("demo", Get<string>(main, "UserID"));
                 Assert.Equal("Demo User", Get<string>(main, "UserName"));
                 var tabs = Get<TabControl>(main, "tabControlMetadataControls");
                 Assert.Equal(new[] { "基本資料", "日期與附件" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
                 Assert.IsType<TAS_Services.TAS_DateTimePicker>(Field(main, "publish_date").DataControl);
                 Assert.IsType<AttachFileList>(Field(main, "attachment").DataControl);
+                var code = (TextBox)Field(main, "code").DataControl;
+                Assert.Equal(new[] { 20f, 5f }, new[] { code.Font.Size, code.MaxLength });
                 Assert.True(Directory.Exists(Path.Combine(Dir, "Upload")));
             });
         }
