@@ -46,11 +46,11 @@ namespace MetadataEditor
                 return;
             }
 
-            // The duplicate check compares names case-sensitively, while renaming compares them
-            // case-insensitively.
+            // The duplicate check ignores letter case, as renaming does: names that differ only
+            // in case name the same file where file names ignore case.
             for (int i = 0; i < this.listViewTemplateList.Items.Count; i++)
             {
-                if (tname == this.listViewTemplateList.Items[i].Text)
+                if (tname.ToUpper() == this.listViewTemplateList.Items[i].Text.ToUpper())
                 {
                     var rr = MessageBox.Show("是否覆蓋舊的範本?", "此範本名稱已存在", MessageBoxButtons.YesNo);
                     if (rr != DialogResult.Yes)
@@ -187,11 +187,12 @@ namespace MetadataEditor
                             continue;
                         }
 
+                        var start = this.richTextBoxTemplateContent.TextLength;
                         this.richTextBoxTemplateContent.AppendText(metatext);
                         this.richTextBoxTemplateContent.AppendText("=" + metavalue + "\n");
-                        // Find selects the first match of the label anywhere in the box, so a
-                        // label repeated earlier in the text colours that earlier copy instead.
-                        this.richTextBoxTemplateContent.Find(metatext, RichTextBoxFinds.MatchCase);
+                        // Find starts at the label just appended, so a label repeated earlier in
+                        // the text leaves that earlier copy as it is.
+                        this.richTextBoxTemplateContent.Find(metatext, start, RichTextBoxFinds.MatchCase);
                         this.richTextBoxTemplateContent.SelectionColor = Color.Blue;
                     }
                 }
@@ -225,9 +226,10 @@ namespace MetadataEditor
                                 continue;
                             }
 
+                            var start = this.richTextBoxTemplateContent.TextLength;
                             this.richTextBoxTemplateContent.AppendText(metatext);
                             this.richTextBoxTemplateContent.AppendText("=" + metavalue + "\n");
-                            this.richTextBoxTemplateContent.Find(metatext, RichTextBoxFinds.MatchCase);
+                            this.richTextBoxTemplateContent.Find(metatext, start, RichTextBoxFinds.MatchCase);
                             this.richTextBoxTemplateContent.SelectionColor = Color.Blue;
                         }
                     }
@@ -386,10 +388,10 @@ namespace MetadataEditor
 
             var oldname = this.listViewTemplateList.Items[e.Item].SubItems[1].Text;
             var newname = this.TemplateFolder + "\\DALVEREX_" + s + ".xml";
-            // A change only in letter case is ignored, so the file is not renamed and the list
-            // shows the new text over the old path.
+            // A change only in letter case is cancelled, as the file is not renamed.
             if (s.ToUpper() == this.listViewTemplateList.Items[e.Item].Text.ToUpper())
             {
+                e.CancelEdit = true;
                 return;
             }
 
@@ -403,9 +405,17 @@ namespace MetadataEditor
                 }
             }
 
-            // The move is not guarded, so an invalid or taken file name throws out of the event
-            // handler.
-            System.IO.File.Move(oldname, newname);
+            // An invalid or taken file name is reported and the edit cancelled.
+            try
+            {
+                System.IO.File.Move(oldname, newname);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("範本更名失敗!\n" + ex.Message);
+                e.CancelEdit = true;
+                return;
+            }
             this.listViewTemplateList.Items[e.Item].SubItems[1].Text = newname;
         }
     }

@@ -48,9 +48,13 @@ namespace MetadataEditor.Tests
 
                 InTemplateForm(main, "tSButtonApplyTemplate", f =>
                 {
+                    var refused = new LabelEditEventArgs(0, "Reports/Monthly");
+                    Call(f, "listViewTemplateList_AfterLabelEdit", null, refused);
+                    Assert.True(refused.CancelEdit);
                     Call(f, "listViewTemplateList_AfterLabelEdit", null, new LabelEditEventArgs(0, "Monthly"));
                     f.Close();
                 });
+                Assert.StartsWith("範本更名失敗!", Messages.Last());
                 Assert.False(File.Exists(file));
                 Assert.True(File.Exists(Path.Combine(Dir, "Templates", "DALVEREX_Monthly.xml")));
 
