@@ -305,7 +305,8 @@ namespace MetadataEditor
             int i, j;
 
             // The same save prompt as for a folder change. After a No, the close goes ahead with
-            // the newly added attachment files deleted and all other edits discarded.
+            // the newly added attachment files deleted and all other edits discarded, unless
+            // pending uploads keep the form open.
             if (EditingFileList.Count > 0)
             {
                 UserSelect = DialogResult.Cancel;
@@ -325,7 +326,7 @@ namespace MetadataEditor
                     e.Cancel = true;
                     return;
                 }
-                if (UserSelect == DialogResult.No)      // remove new added file cach
+                if (UserSelect == DialogResult.No && formUploadStatus.UploadTaskList.Count == 0)      // remove new added file cach
                 {
                     for (i = 0; i < EditingFileList.Count; i++)
                     {
@@ -346,8 +347,8 @@ namespace MetadataEditor
                 formUploadStatus.BringToFront();
             }
             // The background metadata loading thread is aborted so it cannot touch controls after
-            // the form is gone.
-            if (LoadMeataFileThread != null)
+            // the form is gone; a form that stays open keeps it.
+            if (LoadMeataFileThread != null && !e.Cancel)
             {
                 if (LoadMeataFileThread.IsAlive) LoadMeataFileThread.Abort();
             }
@@ -507,7 +508,7 @@ namespace MetadataEditor
             MidThumbPanelList.Clear();
             if (treeViewFolders.SelectedNode == null) return;
             RefreshFileListInFolder(treeViewFolders.SelectedNode.Text);
-            for (int i = 0; i < treeViewFolders.Nodes.Count - 1; i++)
+            for (int i = 0; i < treeViewFolders.Nodes.Count; i++)
             {
                 if (treeViewFolders.Nodes[i].IsSelected)
                 {
@@ -627,6 +628,7 @@ namespace MetadataEditor
             
             if (objImage!= null)
             {
+                objImage.Dispose();
                 // The key is "folder\item text". OpenedFileList is shared with every FormFileInfo
                 // window, so a file that already has a window open does not get a second one.
                 LoadedFile = treeViewFolders.SelectedNode.Text + "\\" + listViewThumbnails.SelectedItems[0].Text;
