@@ -325,7 +325,7 @@ namespace MetadataEditor
                         {
                             // Only the selected upload set gets its location, user id and password
                             // written back. Its protocol and xsl entries are left as they were.
-                            if (nodeList[j].Attributes["name"].Value == this.SelectedUploadSet)
+                            if (nodeList[j].Attributes["name"].Value.ToLower() == this.SelectedUploadSet.ToLower())
                             {
                                 tempNode = nodeList[j].SelectSingleNode("location");
                                 if (tempNode != null) tempNode.InnerText = upload_location;
@@ -357,9 +357,14 @@ namespace MetadataEditor
                     ftp_server = s.Substring(0, i);
                     s = s.Substring(i + 1);
                 }
+                else
+                {
+                    ftp_server = s;
+                    s = "";
+                }
             }
             // With no "//", the whole string becomes the path. With "//" but no later "/", the
-            // path is everything after "//".
+            // server is everything after "//" and the path is empty.
             ftp_path = s;
         }
 
