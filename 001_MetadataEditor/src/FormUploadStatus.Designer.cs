@@ -133,9 +133,12 @@ namespace MetadataEditor
                     {
                         uploadInfo = (UploadInfo)UploadTaskList[0];
 
+                        // A task whose file or metadata is missing can never be sent, so it leaves
+                        // the queue; its temp file stays listed for CancelAllUploadtask to restore.
                         if ((!File.Exists(uploadInfo.UploadFile)) ||
                            (!File.Exists(ChangeFileExt(uploadInfo.UploadFile, ".xml"))))
                         {
+                            UploadTaskList.RemoveAt(0);
                             Thread.Sleep(0);
                             continue;
                         }
@@ -252,7 +255,15 @@ namespace MetadataEditor
                         }
                         catch
                         {
-                            //上傳失敗
+                            //上傳失敗: a new connection starts again in the upload folder, whichever
+                            //folder the failure left the old one in
+                            try
+                            {
+                                ftp.Disconnect();
+                            }
+                            catch
+                            {
+                            }
                             if (!ftp.IsConnected)
                             {
                                 try
@@ -557,7 +568,7 @@ namespace MetadataEditor
                 }
 
                 labelUploadedSize.Text = UploadedBytes.ToString("###,###,###,##0") + "/" + TotalBytes.ToString("###,###,###,##0") + " bytes";
-                perscent = (int)Math.Floor((double)UploadedBytes / (double)TotalBytes * 100);
+                perscent = TotalBytes > 0 ? (int)Math.Floor((double)UploadedBytes / (double)TotalBytes * 100) : 100;
                 MainProgressBar.Value = perscent;
                 MainProgressLabel.Text = "正在傳送 " + FileName;
                 progressBarUpload.Value = perscent;
@@ -596,12 +607,12 @@ namespace MetadataEditor
         //取出完整檔名的副檔名
         public string ExtractFileExt(string FileName)
         {
-            return FileName.Substring(FileName.LastIndexOf("."));
+            return FileName.LastIndexOf(".") < 0 ? "" : FileName.Substring(FileName.LastIndexOf("."));
         }
         //取代完整檔名的副檔名
         public string ChangeFileExt(string FileName, string NewExt)
         {
-            return FileName.Substring(0, FileName.LastIndexOf(".")) + NewExt;
+            return (FileName.LastIndexOf(".") < 0 ? FileName : FileName.Substring(0, FileName.LastIndexOf("."))) + NewExt;
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
@@ -617,14 +628,17 @@ namespace MetadataEditor
             MainProgressBar.Visible = false;
             MainProgressLabel.Text = "正在終止上傳..";
            //終止上傳執行緒
+            //The thread reports through Invoke, so messages are pumped while it ends; the retry
+            //timer waits meanwhile, so it can't start the upload again.
             if (UploadFilesThread != null)
             {
-                while (
-                     (UploadFilesThread.ThreadState == ThreadState.Running) || (UploadFilesThread.ThreadState == ThreadState.AbortRequested) || (UploadFilesThread.ThreadState == ThreadState.StopRequested) || (UploadFilesThread.ThreadState == ThreadState.SuspendRequested)
-                     )
+                timerCheckUploadQueue.Stop();
+                while (UploadFilesThread.IsAlive)
                 {
-                    Thread.Sleep(0);
+                    Application.DoEvents();
+                    Thread.Sleep(10);
                 }
+                timerCheckUploadQueue.Start();
             }
             string TempUploadFole = CheckTempPath + "\\SourceFileInfo.txt";
             //清除臨時檔資料及上傳佇列
@@ -638,6 +652,7 @@ namespace MetadataEditor
             string ReadingString = "";
             int i = -1;
             string[] FileList = null;
+            bool Restored = true;
 
             if (File.Exists(TempUploadFole))
             {
@@ -685,6 +700,7 @@ namespace MetadataEditor
                 }
                 catch
                 {
+                    Restored = false;
                 }
             }
 
@@ -692,7 +708,8 @@ namespace MetadataEditor
             listViewUploadList.Items.Clear();
             this.Hide();
 
-            FileList = Directory.GetFiles(CheckTempPath);
+            //Files that could not be put back stay, so a later cancel or start restores them
+            FileList = Restored ? Directory.GetFiles(CheckTempPath) : new string[0];
 
             for (int i2 = 0; i2 < FileList.Length; i2++)
             {

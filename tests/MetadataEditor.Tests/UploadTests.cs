@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -47,6 +48,27 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
+        public void AQueuedFileWithoutItsMetadataLeavesTheQueueSoTheNextIsUploaded()
+        {
+            Run(() =>
+            {
+                string server = Path.Combine(Environment.GetEnvironmentVariable("FTP_ROOT"), "Upload");
+                var before = Directory.GetFiles(server).Length;
+                var main = StartWithFiles(null, "a.png");
+                var status = Get<FormUploadStatus>(main, "formUploadStatus");
+                Image(Source, "loose.png");
+                status.AppendUploadTask(Upload, Source, "loose", "loose.png", true, "", new List<AttachFileInfo>());
+                Prove(main, "a.png");
+                Reply(DialogResult.Yes);
+                Click(main, "tSButtonUpload");
+                WaitFor(() => Directory.GetFiles(server).Length == before + 2 && status.UploadTaskList.Count == 0, 60);
+                status.CancelAllUploadtask(Upload);
+                Assert.True(File.Exists(Path.Combine(Source, "loose.png")));
+                Assert.Empty(Directory.GetFiles(Upload));
+            });
+        }
+
+        [Fact]
         public void StoppingPutsAQueuedFileBackInItsFolder()
         {
             Run(() =>
@@ -62,6 +84,28 @@ namespace MetadataEditor.Tests
                 Assert.True(File.Exists(Path.Combine(Assets, "f1", "a.png")));
                 Assert.Equal("Sunset", Metadata(Xml("a"), "title"));
                 Assert.Empty(status.UploadTaskList);
+                Assert.Empty(Directory.GetFiles(Upload));
+            });
+        }
+
+        [Fact]
+        public void AFileThatCannotBePutBackStaysInUploadUntilItsFolderReturns()
+        {
+            Run(() =>
+            {
+                var main = StartWithFiles(doc => doc.SelectSingleNode("//upload_info/location").InnerText = "ftp://127.0.0.1:2199/Upload", "a.png");
+                Prove(main, "a.png");
+                Reply(DialogResult.Yes);
+                Click(main, "tSButtonUpload");
+                WaitFor(() => !File.Exists(Path.Combine(Assets, "f1", "a.png")));
+                var status = Get<FormUploadStatus>(main, "formUploadStatus");
+                Directory.Move(Path.Combine(Assets, "f1"), Path.Combine(Assets, "away"));
+                Get<Button>(status, "buttonCancel").PerformClick();
+                Assert.Contains(Directory.GetFiles(Upload), f => f.EndsWith(".png"));
+                Directory.Move(Path.Combine(Assets, "away"), Path.Combine(Assets, "f1"));
+                status.CancelAllUploadtask(Upload);
+                Assert.Equal("Sunset", Metadata(Xml("a"), "title"));
+                Assert.True(File.Exists(Path.Combine(Assets, "f1", "a.png")));
                 Assert.Empty(Directory.GetFiles(Upload));
             });
         }
