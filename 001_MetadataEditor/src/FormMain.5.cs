@@ -335,19 +335,22 @@ namespace MetadataEditor
             }
 
 			XMLService.AXMDocument axmDoc = new XMLService.AXMDocument();
-			// An unreadable or missing metadata file is replaced by a new document. The pixel size
-			// is then written into it either way.
+			// A missing metadata file is replaced by a new document, and the pixel size is written
+			// into it. One that exists but cannot be read is left as it is.
 			try
 			{
-				if (!axmDoc.OpenFile(strMetaFile)) axmDoc.CreateNew();
+				if (!axmDoc.OpenFile(strMetaFile) && File.Exists(strMetaFile)) axmDoc = null;
 			}
 			catch
 			{
 				axmDoc.CreateNew();
 			}
-			axmDoc.SetData("PixelWidth", SourceWidth.ToString());
-			axmDoc.SetData("PixelHeight", SourceHeight.ToString());
-			axmDoc.SaveFile(strMetaFile);
+			if (axmDoc != null)
+			{
+				axmDoc.SetData("PixelWidth", SourceWidth.ToString());
+				axmDoc.SetData("PixelHeight", SourceHeight.ToString());
+				axmDoc.SaveFile(strMetaFile);
+			}
 
 
             // The saved thumbnail is at most 100 x 100 and gets a white border.

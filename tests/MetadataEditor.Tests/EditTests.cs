@@ -38,6 +38,7 @@ namespace MetadataEditor.Tests
             {
                 var main = StartWithFiles(doc => AddItem(doc, "owner", "text=擁有者", "default=[USERNAME]"), "a.png", "b.png");
                 File.WriteAllText(Xml("b"), "garbage");
+                File.Delete(Path.Combine(Assets, "f1", "thumbs", "b.png.jpg"));
                 Call(main, "RefreshFileListInFolder");
                 WaitLoaded(main);
                 Select(main, "b.png");
