@@ -89,6 +89,26 @@ namespace MetadataEditor.Tests
         }
 
         [Fact]
+        public void StoppingASendingUploadWaitsForItsPartOnTheServerToBeRemoved()
+        {
+            Run(() =>
+            {
+                string temp = Path.Combine(Environment.GetEnvironmentVariable("FTP_ROOT"), "Upload", "MetadataEditor_Upload_Temp");
+                var main = StartWithFiles(null, "a.png");
+                using (var file = new FileStream(Path.Combine(Assets, "f1", "a.png"), FileMode.Append)) file.SetLength(50000000);
+                Prove(main, "a.png");
+                Reply(DialogResult.Yes);
+                Click(main, "tSButtonUpload");
+                var status = Get<FormUploadStatus>(main, "formUploadStatus");
+                WaitFor(() => Get<ProgressBar>(status, "progressBarUpload").Value > 0, 60);
+                Get<Button>(status, "buttonCancel").PerformClick();
+                Assert.Empty(Directory.GetFiles(temp));
+                Assert.Equal(50000000, new FileInfo(Path.Combine(Assets, "f1", "a.png")).Length);
+                Assert.Empty(Directory.GetFiles(Upload));
+            });
+        }
+
+        [Fact]
         public void AFileThatCannotBePutBackStaysInUploadUntilItsFolderReturns()
         {
             Run(() =>
