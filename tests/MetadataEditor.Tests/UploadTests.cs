@@ -23,6 +23,17 @@ namespace MetadataEditor.Tests
             Assert.Equal(4, Thumbs(main).SelectedItems[0].StateImageIndex);
         }
 
+        /// <summary>Starts on a server that isn't there and queues a.png, proved, for upload.</summary>
+        static FormUploadStatus QueueWithNoServer()
+        {
+            var main = StartWithFiles(doc => doc.SelectSingleNode("//upload_info/location").InnerText = "ftp://127.0.0.1:2199/Upload", "a.png");
+            Prove(main, "a.png");
+            Reply(DialogResult.Yes);
+            Click(main, "tSButtonUpload");
+            WaitFor(() => !File.Exists(Path.Combine(Assets, "f1", "a.png")));
+            return Get<FormUploadStatus>(main, "formUploadStatus");
+        }
+
         [Fact]
         public void AProvedFileAndItsAttachmentAreUploadedToTheServer()
         {
@@ -73,12 +84,7 @@ namespace MetadataEditor.Tests
         {
             Run(() =>
             {
-                var main = StartWithFiles(doc => doc.SelectSingleNode("//upload_info/location").InnerText = "ftp://127.0.0.1:2199/Upload", "a.png");
-                Prove(main, "a.png");
-                Reply(DialogResult.Yes);
-                Click(main, "tSButtonUpload");
-                WaitFor(() => !File.Exists(Path.Combine(Assets, "f1", "a.png")));
-                var status = Get<FormUploadStatus>(main, "formUploadStatus");
+                var status = QueueWithNoServer();
                 Assert.Single(status.UploadTaskList);
                 Get<Button>(status, "buttonCancel").PerformClick();
                 Assert.True(File.Exists(Path.Combine(Assets, "f1", "a.png")));
@@ -113,12 +119,7 @@ namespace MetadataEditor.Tests
         {
             Run(() =>
             {
-                var main = StartWithFiles(doc => doc.SelectSingleNode("//upload_info/location").InnerText = "ftp://127.0.0.1:2199/Upload", "a.png");
-                Prove(main, "a.png");
-                Reply(DialogResult.Yes);
-                Click(main, "tSButtonUpload");
-                WaitFor(() => !File.Exists(Path.Combine(Assets, "f1", "a.png")));
-                var status = Get<FormUploadStatus>(main, "formUploadStatus");
+                var status = QueueWithNoServer();
                 Directory.Move(Path.Combine(Assets, "f1"), Path.Combine(Assets, "away"));
                 Get<Button>(status, "buttonCancel").PerformClick();
                 Assert.Contains(Directory.GetFiles(Upload), f => f.EndsWith(".png"));
